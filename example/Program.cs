@@ -109,9 +109,9 @@ public static class Program
 		return g;
 	}
 
-	static T Ui<T>(string name) where T : Component
+	static T Ui<T>(string name, Transform parent = null) where T : Component
 	{
-		return Make(name, Vector3.zero).AddComponent<T>();
+		return Make(name, Vector3.zero, parent).AddComponent<T>();
 	}
 
 	static void Menu()
@@ -164,6 +164,137 @@ public static class Program
 		spawner.timeBetweenWaves = 5;
 		spawner.WaveGift = 100;
 		spawner.WaveActive = true;
+
+		Towers(camera);
+	}
+
+	// The shop, the tower placer, the four towers, the upgrade panel and a mine on the route.
+	static void Towers(GameObject camera)
+	{
+		var shop = Make("Shop", Vector3.zero).AddComponent<Shop>();
+		shop.ShopButton = Button("ShopButton", "Shop", shop.transform);
+		shop.TowerOneButton = Button("TowerOneButton", "Cannon $200", shop.transform);
+		shop.TowerTwoButton = Button("TowerTwoButton", "Stasis $300", shop.transform);
+		shop.TowerThreeButton = Button("TowerThreeButton", "Sniper $400", shop.transform);
+		shop.TowerFourButton = Button("TowerFourButton", "Slow $250", shop.transform);
+
+		var placer = Make("Tower_Builder", Vector3.zero);
+		placer.AddComponent<MeshFilter>();
+		var builder = placer.AddComponent<Tower_Builder>();
+		builder.Towers = new[] { Cannon(1, false), Cannon(1, true), Sniper(1), Slow(1, "Slow", Slow(2, "Range", null)) };
+		builder.Placement_Shader = new Material();
+		builder.Tgreen = new Color(0, 1, 0, 0.5f);
+		builder.Tred = new Color(1, 0, 0, 0.5f);
+		var areas = placer.AddComponent<Resize_Cylinder>();
+		areas.tower_builder = builder;
+		areas.areas = builder.Towers.Select(t => Make(t.name + "Range", Vector3.zero, placer.transform)).ToArray();
+		var quickShop = camera.AddComponent<QuickShop>();
+		quickShop.TowerPlacer = placer;
+
+		var controls = Make("Sell", Vector3.zero).AddComponent<TowerControls>();
+		controls.Money = GameObject.Find("GameMaster");
+		controls.Sell_Multiplier = 2;
+		controls.TowerUpgrades = Make("TowerUpgrades", Vector3.zero, controls.transform);
+		controls.DamagePrice = Ui<Text>("DamagePrice", controls.TowerUpgrades.transform);
+		controls.DamageLevel = Ui<Text>("DamageLevel", controls.TowerUpgrades.transform);
+		controls.EffectUpgrade = Make("EffectUpgrade", Vector3.zero, controls.TowerUpgrades.transform);
+		controls.EffectText = Ui<Text>("EffectText", controls.EffectUpgrade.transform);
+		controls.EffectLevel = Ui<Text>("EffectLevel", controls.EffectUpgrade.transform);
+		controls.EffectPrice = Ui<Text>("EffectPrice", controls.EffectUpgrade.transform);
+
+		var mine = Make("Mine", new Vector3(0, 0.5f, 0));
+		mine.AddComponent<BoxCollider>().isTrigger = true;
+		var field = Field("MineField", mine.transform, 2, "", 0.5f);
+		field.lifetime = 1;
+		mine.AddComponent<Explode>().field = field.gameObject;
+		field.gameObject.SetActive(false);
+	}
+
+	static GameObject Button(string name, string text, Transform parent)
+	{
+		var button = Ui<Text>(name, parent);
+		button.text = text;
+		return button.gameObject;
+	}
+
+	// An AOE field: a trigger sphere that damages and slows what is inside it.
+	static Lifespan Field(string name, Transform parent, float radius, string effects, float damage)
+	{
+		var g = Make(name, parent ? parent.position : Vector3.zero, parent);
+		var sphere = g.AddComponent<SphereCollider>();
+		sphere.isTrigger = true;
+		sphere.radius = radius;
+		var field = g.AddComponent<Lifespan>();
+		field.AOE = true;
+		field.Effects = effects;
+		field.effect_strength = 1.02f;
+		field.dmg = damage;
+		return field;
+	}
+
+	// A tower prefab of the given strength; its MaxTower, if any, is the stronger one.
+	static DamageAdjuster Tower(string name, float cost, string upgrade, int strength, GameObject maxTower)
+	{
+		var g = Make(strength > 1 ? name + " II" : name, Vector3.zero);
+		var box = g.AddComponent<BoxCollider>();
+		box.center = new Vector3(0, 1, 0);
+		box.size = new Vector3(1, 2, 1);
+		g.AddComponent<MeshFilter>().mesh = new Mesh { name = name };
+		var price = g.AddComponent<Price>();
+		price.cost = cost * strength;
+		price.maxlevel = maxTower ? 3 : 100;
+		price.MaxTower = maxTower;
+		price.TowerMultiplier = strength;
+		g.AddComponent<Select_Tower>();
+		var adjuster = g.AddComponent<DamageAdjuster>();
+		adjuster.Objects_to_Adjust = new[] { g };
+		adjuster.DamageEffectiveness = 1;
+		adjuster.Special_Upgrade_Name = upgrade;
+		adjuster.EffectBoost = 0.1f;
+		return adjuster;
+	}
+
+	// The cannon tower, or with stasis the tower that drops slowing fields.
+	static GameObject Cannon(int strength, bool stasis)
+	{
+		var tower = Tower(stasis ? "StasisTower" : "CannonTower", stasis ? 300 : 200, stasis ? "none" : "Fire Rate", strength, strength > 1 ? null : Cannon(2, stasis));
+		var cannon = Make("Cannon", new Vector3(0, 2.5f, 0), Make("Base", new Vector3(0, 2, 0), tower.transform).transform);
+		var shoot = tower.gameObject.AddComponent<Aim_and_Shoot>();
+		shoot.Cannons = new[] { cannon };
+		shoot.Projectiles = new List<GameObject>();
+		shoot.fire_delay = stasis ? 2 : 0.5f;
+		shoot.shotspeed = stasis ? 0 : 10;
+		shoot.ammobase = 3;
+		shoot.Statis_tower = stasis;
+		shoot.Damage = (stasis ? 0.02f : 4) * strength;
+		shoot.range = 6;
+		var bullet = stasis ? Field("StasisField", null, 2, "GigaSlow", 0) : Field("Bullet", null, 0.2f, "", 0);
+		bullet.AOE = bullet.GetComponent<SphereCollider>().isTrigger = stasis;
+		bullet.lifetime = stasis ? 3 : 1;
+		bullet.gameObject.AddComponent<Rigidbody>();
+		shoot.bullet = Engine.Prefab(bullet.gameObject);
+		return Engine.Prefab(tower.gameObject);
+	}
+
+	static GameObject Sniper(int strength)
+	{
+		var tower = Tower("SniperTower", 400, "Damage", strength, strength > 1 ? null : Sniper(2));
+		var sniper = tower.gameObject.AddComponent<Sniper_Tower>();
+		sniper.cannon = Make("Barrel", new Vector3(0, 2.5f, 0), tower.transform).transform;
+		sniper.scroll_speed = 1;
+		sniper.Damage = 0.1f * strength;
+		sniper.Range = 20;
+		tower.gameObject.AddComponent<LineRenderer>();
+		return Engine.Prefab(tower.gameObject);
+	}
+
+	static GameObject Slow(int strength, string upgrade, GameObject maxTower)
+	{
+		var tower = Tower("SlowTower", 250, upgrade, strength, maxTower);
+		var field = Field("SlowField", tower.transform, 2 + strength, "Slow", 0);
+		field.Perma = true;
+		tower.Objects_to_Adjust = new[] { field.gameObject };
+		return Engine.Prefab(tower.gameObject);
 	}
 
 	// A spider prefab; missing art is a blank placeholder.
@@ -178,7 +309,7 @@ public static class Program
 		death.destroy = true;
 		var enemy = g.AddComponent<Enemy>();
 		enemy.hp = 10;
-		enemy.speed = enemy.curr_speed = 5;
+		enemy.speed = enemy.curr_speed = 4;
 		enemy.speed_regen_rate = 0.05f;
 		enemy.damage = 10;
 		enemy.distance_to_continue = 0.3f;
