@@ -204,7 +204,7 @@ public static class Program
 
 		var mine = Make("Mine", new Vector3(0, 0.5f, 0));
 		mine.AddComponent<BoxCollider>().isTrigger = true;
-		var field = Field("MineField", mine.transform, 2, "", 0.5f);
+		var field = Field("MineField", mine.transform, 2, "", 0.1f);
 		field.lifetime = 1;
 		mine.AddComponent<Explode>().field = field.gameObject;
 		field.gameObject.SetActive(false);

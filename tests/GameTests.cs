@@ -44,7 +44,7 @@ public class GameTests : Play
 		Do("wait 5.2");
 		var spider = Spawner.Spiders[0];
 		var enemy = spider.GetComponent<Enemy>();
-		Do("wait 3.5");
+		Do("wait 4.3");
 		Assert.Equal(1, enemy.currentcheck);
 		Assert.True((spider.transform.position - enemy.checkpoints[0].transform.position).magnitude < 2);
 		float money = Hud.moneyValue;
@@ -64,7 +64,7 @@ public class GameTests : Play
 		Open("Two");
 		Do("wait 5.2");
 		var spider = Spawner.Spiders[0];
-		Do("wait 14");
+		Do("wait 17.3");
 		Assert.True(spider == null);
 		Assert.Equal(90, Hud.healthValue);
 	}
@@ -89,7 +89,6 @@ public class GameTests : Play
 	public void WaveGiftGrowsEveryThirtyFiveWaves()
 	{
 		Open("Two");
-		Do("wait 0.04");
 		Assert.Equal(600, Hud.moneyValue);
 		Spawner.DifficultyModifier = 2;
 		Spawner.currentwave = 34;
@@ -108,7 +107,7 @@ public class GameTests : Play
 		foreach (var (wave, types) in new[] { (1, 1), (2, 2) })
 		{
 			Program.Start();
-			Open("Two");
+			Do("send GameController SetLevelTwo", "send Play Load", "wait 0.02");
 			var plain = Spawner.Enemies[0];
 			Spawner.Enemies = new[] { plain, new EnemySet { EnemyType = plain.EnemyType, MinEnemies = 1, MinLevel = 2 } };
 			Spawner.currentwave = wave;

@@ -37,10 +37,34 @@ public abstract class Play
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
-	// Opens a level from the menu; its scripts start in the next frame.
+	// Opens a level from the menu and lets its scripts start.
 	protected static void Open(string level)
 	{
-		Do("send GameController SetLevel" + level, "send Play Load", "wait 0.02");
+		Do("send GameController SetLevel" + level, "send Play Load", "wait 0.04");
+	}
+
+	// A scene object, active or not.
+	protected static GameObject Scene(string name)
+	{
+		return Engine.scene.First(g => g.name == name);
+	}
+
+	// Builds a tower from the shop at the floor's (x, z) and closes the shop.
+	protected static GameObject Build(string button, float x, float z)
+	{
+		Do("send Shop ShopClick", "wait 0.04", "send Shop " + button, "mouse " + (400 + 30 * x) + " " + (300 + 30 * z), "wait 0.04", "press Fire1", "send Shop ShopClick", "wait 0.04");
+		return Engine.scene.Last(g => g.GetComponent<Price>() != null);
+	}
+
+	// A spider of the level standing still at the floor's (x, z), in the spawner's Spiders.
+	protected static Enemy Spider(float x, float z, bool camo = false)
+	{
+		var spider = ((GameObject)Object.Instantiate(Spawner.Enemies[0].EnemyType, new Vector3(x, 0.5f, z), Quaternion.identity)).GetComponent<Enemy>();
+		spider.WavespawnSystem = Spawner;
+		spider.Camo = camo;
+		spider.speed = spider.curr_speed = 0;
+		Spawner.Spiders.Add(spider.gameObject);
+		return spider;
 	}
 
 	protected static InfiniteSpawner Spawner { get { return Get<InfiniteSpawner>("Enemy_Spawner"); } }
