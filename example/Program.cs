@@ -24,9 +24,9 @@ public static class Program
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		Engine.Reset();
 		Engine.scenes[0] = Menu;
-		Engine.scenes[1] = Level;
-		Engine.scenes[2] = Level;
-		Engine.scenes[3] = Level;
+		Engine.scenes[1] = LevelOne;
+		Engine.scenes[2] = LevelTwo;
+		Engine.scenes[3] = LevelThree;
 		Engine.Load(0);
 	}
 
@@ -132,7 +132,61 @@ public static class Program
 		new Vector3(-8, 0.5f, 8), new Vector3(0, 0.5f, 8), new Vector3(0, 0.5f, -8), new Vector3(8, 0.5f, -8), new Vector3(8, 0.5f, 9)
 	};
 
-	static void Level()
+	// The fixed-wave level: its InfiniteSpawner is disabled and only lends its Spiders and difficulty.
+	static void LevelOne()
+	{
+		var spawner = Level();
+		spawner.enabled = false;
+		var waves = spawner.gameObject.AddComponent<Enemy_Spawner>();
+		waves.Time_Between_Waves = 3;
+		waves.Waves = new[] { 2, 3 }.Select(n => new Wave { EnemyTypes = new List<GameObject> { spawner.Enemies[0].EnemyType }, NumberPerType = new List<float> { n }, spawndelay = 0.5f }).ToArray();
+		waves.spawnpoint = spawner.Spawnpoint;
+		waves.finalenemycheck = true;
+		waves.wavereward = 10;
+		waves.wavemultiplier = 5;
+	}
+
+	// The endless level: shielded, Camo and egg-laying spiders join as the waves go on.
+	static void LevelTwo()
+	{
+		var spawner = Level();
+		var shielded = Spider("ShieldedSpider");
+		shielded.Shielded = true;
+		var shield = Make("Shield", Vector3.zero, null, "Shield");
+		shield.AddComponent<SphereCollider>().radius = 1;
+		shield.AddComponent<Rigidbody>();
+		shield.AddComponent<Shield>().Shield_Power = 10;
+		shielded.shield = Engine.Prefab(shield);
+		var camo = Spider("CamoSpider");
+		camo.Camo = true;
+		var layer = Spider("EggLayer");
+		layer.Spawner = true;
+		layer.spawnrate = 2;
+		var egg = Make("Egg", Vector3.zero);
+		var eggSpawner = egg.AddComponent<Egg_Spawner>();
+		eggSpawner.wave = new Wave { EnemyTypes = new List<GameObject> { spawner.Enemies[0].EnemyType }, NumberPerType = new List<float> { 2 }, spawndelay = 0.5f };
+		eggSpawner.spawnpoint = egg.transform;
+		egg.AddComponent<Rotate>().Randomize = true;
+		layer.Spawn = Engine.Prefab(egg);
+		spawner.Enemies = spawner.Enemies.Concat(new[] { shielded, camo, layer }.Select((e, i) => new EnemySet { name = e.name, EnemyType = e.gameObject, MinEnemies = 1, MinLevel = i + 2, LevelModifier = 1 })).ToArray();
+	}
+
+	// Level two with the test parts: the money is held, and Jump burns the crate away.
+	static void LevelThree()
+	{
+		LevelTwo();
+		Make("Bank", Vector3.zero).AddComponent<MoneyScript>().money = 10000;
+		var crate = Make("Crate", new Vector3(9, 0.5f, 0));
+		crate.AddComponent<Renderer>();
+		var burn = crate.AddComponent<BurnAway>();
+		burn.particle = Make("Sparks", crate.transform.position, crate.transform);
+		burn.particle.AddComponent<ParticleSystem>().duration = 1;
+		burn.particle.SetActive(false);
+		burn.dissapation_Value = 0.01f;
+	}
+
+	// The map, the HUD, the camera, the spawner, the towers and the other parts of every level.
+	static InfiniteSpawner Level()
 	{
 		var floor = Make("Floor", new Vector3(0, -0.5f, 0), null, "Floor").AddComponent<BoxCollider>();
 		floor.size = new Vector3(20, 1, 20);
@@ -152,6 +206,15 @@ public static class Program
 		var camera = Make("Main Camera", new Vector3(0, 17.32f, 0), null, "MainCamera");
 		camera.transform.rotation = Quaternion.Euler(90, 0, 0);
 		camera.AddComponent<Camera>().fieldOfView = 60;
+		var orbit = camera.AddComponent<Camera_Controller>();
+		orbit.camera_speed = 1;
+		orbit.zoomspeed = 1;
+		orbit.room = Make("Room", Vector3.zero).transform;
+		camera.AddComponent<Pencil_Mouse>().pencil = new Texture2D(16, 16) { name = "Pencil" };
+		var fastForward = Make("FastForward", Vector3.zero).AddComponent<FastForward>();
+		fastForward.PlayButton = Button("PlayButton", "Play", fastForward.transform);
+		fastForward.FastForwardButton = Button("FastForwardButton", ">>", fastForward.transform);
+		Make("Windmill", new Vector3(-9, 0.5f, 9)).AddComponent<Rotate>().rotation = new Vector3(0, 2, 0);
 
 		var spawner = Make("Enemy_Spawner", Vector3.zero).AddComponent<InfiniteSpawner>();
 		spawner.Enemies = new[] { new EnemySet { name = "Spiders", EnemyType = Spider("Spider").gameObject, MinEnemies = 3, MinLevel = 0, LevelModifier = 1 } };
@@ -166,6 +229,7 @@ public static class Program
 		spawner.WaveActive = true;
 
 		Towers(camera);
+		return spawner;
 	}
 
 	// The shop, the tower placer, the four towers, the upgrade panel and a mine on the route.
@@ -202,7 +266,7 @@ public static class Program
 		controls.EffectLevel = Ui<Text>("EffectLevel", controls.EffectUpgrade.transform);
 		controls.EffectPrice = Ui<Text>("EffectPrice", controls.EffectUpgrade.transform);
 
-		var mine = Make("Mine", new Vector3(0, 0.5f, 0));
+		var mine = Make("Mine", new Vector3(0, 0.5f, 4));
 		mine.AddComponent<BoxCollider>().isTrigger = true;
 		var field = Field("MineField", mine.transform, 2, "", 0.1f);
 		field.lifetime = 1;

@@ -51,6 +51,8 @@ public class Egg_Spawner : MonoBehaviour
 				// Offspring start at the parent's current checkpoint instead of the start of the
 				// route.
 				clone.GetComponent<Enemy>().currentcheck = currencheckpoint;
+				clone.GetComponent<Enemy>().WavespawnSystem = GameObject.Find("Enemy_Spawner").GetComponent<InfiniteSpawner>();
+				clone.GetComponent<Enemy>().WavespawnSystem.Spiders.Add(clone);
 				yield return new WaitForSeconds (wave.spawndelay);
 				//If statement determines if its the end of the wave or not
 				if(i == wave.EnemyTypes.Count - 1 && j == wave.NumberPerType[i] - 1 )

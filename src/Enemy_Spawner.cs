@@ -81,6 +81,8 @@ public class Enemy_Spawner : MonoBehaviour
 			for(int j = 0 ; j < Waves[wave].NumberPerType[i]; j++) 
 			{
 				GameObject Clone = Instantiate (Waves[wave].EnemyTypes[i],spawnpoint.position, Quaternion.identity) as GameObject;
+				Clone.GetComponent<Enemy>().WavespawnSystem = GetComponent<InfiniteSpawner>();
+				Clone.GetComponent<Enemy>().WavespawnSystem.Spiders.Add(Clone);
 				yield return new WaitForSeconds (Waves[wave].spawndelay);
 
 				//If statement determines if its the end of the wave or not

@@ -41,7 +41,8 @@ public class InfiniteSpawner : MonoBehaviour
 
 	void Start () 
 	{
-		
+		DifficultyModifier = GameObject.Find ("GameController").GetComponent<Settings> ().Difficulty;
+
 		//First Waves
 		Waves.Add (CraftWave ());
 		
@@ -52,9 +53,6 @@ public class InfiniteSpawner : MonoBehaviour
 		TimerText = GameObject.Find ("TimerText").GetComponent<Text> ();
 		WaveText = GameObject.Find ("WaveText").GetComponent<Text> ();
 		Gamemaster = GameObject.Find ("GameMaster").GetComponent<TextEditor> ();
-		// Difficulty is read after the first wave is crafted in Start, so wave one uses the
-		// Inspector value of DifficultyModifier.
-		DifficultyModifier = GameObject.Find ("GameController").GetComponent<Settings> ().Difficulty;
 	}
 		
 

@@ -56,15 +56,23 @@ public abstract class Play
 		return Engine.scene.Last(g => g.GetComponent<Price>() != null);
 	}
 
-	// A spider of the level standing still at the floor's (x, z), in the spawner's Spiders.
-	protected static Enemy Spider(float x, float z, bool camo = false)
+	// A spider of the level's EnemySet standing still at the floor's (x, z), in the spawner's Spiders.
+	protected static Enemy Spider(float x, float z, int set = 0)
 	{
-		var spider = ((GameObject)Object.Instantiate(Spawner.Enemies[0].EnemyType, new Vector3(x, 0.5f, z), Quaternion.identity)).GetComponent<Enemy>();
+		var spider = ((GameObject)Object.Instantiate(Spawner.Enemies[set].EnemyType, new Vector3(x, 0.5f, z), Quaternion.identity)).GetComponent<Enemy>();
 		spider.WavespawnSystem = Spawner;
-		spider.Camo = camo;
 		spider.speed = spider.curr_speed = 0;
 		Spawner.Spiders.Add(spider.gameObject);
 		return spider;
+	}
+
+	// A cannon tower's bullet, flying.
+	protected static Lifespan Bullet(Vector3 position, Vector3 velocity)
+	{
+		var prefab = Scene("Tower_Builder").GetComponent<Tower_Builder>().Towers[0].GetComponent<Aim_and_Shoot>().bullet;
+		var bullet = (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
+		bullet.GetComponent<Rigidbody>().velocity = velocity;
+		return bullet.GetComponent<Lifespan>();
 	}
 
 	protected static InfiniteSpawner Spawner { get { return Get<InfiniteSpawner>("Enemy_Spawner"); } }

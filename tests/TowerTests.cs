@@ -72,7 +72,7 @@ public class TowerTests : Play
 	{
 		var shoot = Build("TowerOne", -4, 0).GetComponent<Aim_and_Shoot>();
 		var near = Spider(-4, 3);
-		Spider(-4, -3, true);
+		Spider(-4, -3, 2);
 		Spider(5, 5);
 		Do("wait 0.04");
 		Assert.Same(near.gameObject, shoot.Targets);
@@ -143,10 +143,14 @@ public class TowerTests : Play
 		Build("TowerFour", -4, 0);
 		var slowed = Spider(-4, 2);
 		slowed.curr_speed = 4;
-		Spider(1.5f, 0).hp = 1;
+		Spider(1.5f, 4).hp = 1;
+		Spider(-1.5f, 4, 1);
+		Do("wait 0.04");
+		var shield = GameObject.Find("Shield(Clone)");
 		Scene("MineField").SetActive(true);
-		Do("wait 0.6");
+		Do("wait 0.8");
 		Assert.True(slowed.curr_speed < 3);
+		Assert.True(shield == null);
 		Assert.Equal(600 - 250 + 5, Hud.moneyValue);
 	}
 
@@ -217,20 +221,12 @@ public class TowerTests : Play
 	[Fact]
 	public void MineTurnsItsFieldOnWhenASpiderWalksIn()
 	{
-		var spider = Spider(0, 2);
+		var spider = Spider(0, 6);
 		spider.speed = spider.curr_speed = 4;
 		spider.currentcheck = 2;
 		Do("wait 0.2");
 		Assert.False(Scene("MineField").activeSelf);
 		Do("wait 0.3");
 		Assert.True(Scene("MineField").activeSelf);
-	}
-
-	static Lifespan Bullet(Vector3 position, Vector3 velocity)
-	{
-		var prefab = Scene("Tower_Builder").GetComponent<Tower_Builder>().Towers[0].GetComponent<Aim_and_Shoot>().bullet;
-		var bullet = (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
-		bullet.GetComponent<Rigidbody>().velocity = velocity;
-		return bullet.GetComponent<Lifespan>();
 	}
 }
