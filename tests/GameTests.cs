@@ -76,8 +76,7 @@ public class GameTests : Play
 		Do("wait 0.02");
 		Spawner.currentwave = 4;
 		Spawner.DifficultyModifier = 2;
-		var enemy = ((GameObject)Object.Instantiate(Spawner.Enemies[0].EnemyType)).GetComponent<Enemy>();
-		enemy.WavespawnSystem = Spawner;
+		var enemy = Spider(-4, 0);
 		Do("wait 0.02");
 		Assert.Equal(10 + 10 * 2 * (4 / 6.5f), enemy.hp, 3);
 		Assert.Equal(10, enemy.damage);

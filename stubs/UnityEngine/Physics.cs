@@ -115,8 +115,10 @@ namespace UnityEngine
 		// Moves the rigidbodies, then tells each overlapping pair of which one has a Rigidbody.
 		internal static void Step()
 		{
-			foreach (var body in Live<Rigidbody>())
+			var bodies = Live<Rigidbody>();
+			foreach (var body in bodies)
 				body.transform.position += body.velocity * Time.deltaTime;
+			var moving = new HashSet<GameObject>(bodies.Select(body => body.gameObject));
 			var all = Live<Collider>();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
@@ -124,7 +126,7 @@ namespace UnityEngine
 				{
 					Collider a = all[i], b = all[j];
 					GameObject ga = a.gameObject, gb = b.gameObject;
-					if (ga == gb || !ga.activeInHierarchy || !gb.activeInHierarchy || ga.GetComponent<Rigidbody>() == null && gb.GetComponent<Rigidbody>() == null || !Touch(a, b))
+					if (ga == gb || !ga.activeInHierarchy || !gb.activeInHierarchy || !moving.Contains(ga) && !moving.Contains(gb) || !Touch(a, b))
 						continue;
 					bool first = now.Add((a, b)) && !contacts.Contains((a, b));
 					if (a.isTrigger || b.isTrigger)
