@@ -222,11 +222,9 @@ public static class Program
 		spawner.DifficultyModifier = 1;
 		spawner.Waves = new List<Wave>();
 		spawner.Spiders = new List<GameObject>();
-		spawner.currentwave = 1;
 		spawner.maxSpawnDelay = 1;
 		spawner.timeBetweenWaves = 5;
 		spawner.WaveGift = 100;
-		spawner.WaveActive = true;
 
 		Towers(camera);
 		return spawner;

@@ -78,7 +78,8 @@ public class Aim_and_Shoot : MonoBehaviour
 		}
 
 		// Each enemy in range that is not Camo replaces the target, so the last qualifying one in
-		// Spiders wins. Targets is never cleared when an enemy leaves range.
+		// Spiders wins. With none in range, there is no target.
+		Targets = null;
 		foreach (GameObject spider in Enemyspawner.Spiders) 
 		{
 			Vector3 distance_vector = spider.transform.position - this.transform.position;
@@ -108,7 +109,7 @@ public class Aim_and_Shoot : MonoBehaviour
 						cannon.transform.parent.GetChild (i).gameObject.SetActive (true);
 						cannon.transform.parent.GetChild (i).gameObject.GetComponent<Lifespan> ().dmg = Damage;
 						cannon.transform.parent.GetChild (i).gameObject.transform.position = cannon.transform.position + cannon.transform.forward;
-						cannon.transform.parent.GetChild (i).gameObject.transform.localRotation = cannon.transform.rotation;
+						cannon.transform.parent.GetChild (i).gameObject.transform.rotation = cannon.transform.rotation;
 						cannon.transform.parent.GetChild (i).gameObject.GetComponent<Rigidbody> ().velocity = cannon.transform.forward * shotspeed;
 						// One bullet per cannon per call; if all of them are active, that cannon
 						// skips this shot.

@@ -27,7 +27,7 @@ public class InfiniteSpawner : MonoBehaviour
 	public List <Wave> Waves;
 	public List <GameObject> Spiders;
 	//setting and storing current wave of enemies
-	public int currentwave;
+	public int currentwave = 1;
 	//Spawn speeds of enemies
 	public float maxSpawnDelay;
 	//cache timer, to allow for the desired timer to be seen in the UI when wave is waiting to spawn
@@ -48,6 +48,7 @@ public class InfiniteSpawner : MonoBehaviour
 		
 		//Countdown before wave is released
 		currenttime = timeBetweenWaves;
+		StartCoroutine (Timer ());
 
 		//Text Objects for the Timer
 		TimerText = GameObject.Find ("TimerText").GetComponent<Text> ();
@@ -96,7 +97,7 @@ public class InfiniteSpawner : MonoBehaviour
 		//Spawn Sys for Wave, and when to allow the next wave to spawn
 		if (Spiders.Count == 0 && currenttime == 0) {
 			// Crafts at most one wave per frame until there are enough; the next frame spawns
-			// Waves[currentwave-1]. With currentwave 0 that index is -1.
+			// Waves[currentwave-1].
 			if (Waves.Count < currentwave) 
 			{
 				Waves.Add (CraftWave ());

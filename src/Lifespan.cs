@@ -59,8 +59,8 @@ public class Lifespan : MonoBehaviour
 		{
 			//Does damage to the enemy. Look at its documentation
 			other.collider.GetComponent<Enemy> ().DamageTaken (dmg);
-			// Starts an extra timed deactivate, but the SetActive(false) below ends the bullet at
-			// once anyway.
+			// Starts an extra timed deactivate, but the lines below end the bullet at once
+			// anyway.
 			Trigger_Deactivate();
 			//If slow, to enemy slows (look at its documentation)
 			//Mostly sniper
@@ -77,7 +77,10 @@ public class Lifespan : MonoBehaviour
 		}
 
 		//Turns off bullet system after Collision
-		gameObject.SetActive (false);
+		if(destroy)
+			Destroy (gameObject);
+		else
+			gameObject.SetActive (false);
 	}
 
 	/// <summary>

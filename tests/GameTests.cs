@@ -88,16 +88,16 @@ public class GameTests : Play
 	public void WaveGiftGrowsEveryThirtyFiveWaves()
 	{
 		Open("Two");
-		Assert.Equal(600, Hud.moneyValue);
+		Assert.Equal(500, Hud.moneyValue);
 		Spawner.DifficultyModifier = 2;
 		Spawner.currentwave = 34;
 		Spawner.WaveActive = true;
 		Do("wait 0.02");
-		Assert.Equal(700, Hud.moneyValue);
+		Assert.Equal(600, Hud.moneyValue);
 		Spawner.currentwave = 35;
 		Spawner.WaveActive = true;
 		Do("wait 0.02");
-		Assert.Equal(700 + 300, Hud.moneyValue);
+		Assert.Equal(600 + 300, Hud.moneyValue);
 	}
 
 	[Fact]
@@ -122,7 +122,7 @@ public class GameTests : Play
 		Hud.ScoreValue = 1234;
 		var screen = Output("wait 0.04", "show");
 		Assert.Contains("Health: Health: 100", screen);
-		Assert.Contains("Money: Money: 600", screen);
+		Assert.Contains("Money: Money: 500", screen);
 		Assert.Contains("Score: Score: 0001234", screen);
 		Hud.healthValue = -5;
 		Do("wait 2.9");

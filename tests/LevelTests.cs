@@ -69,7 +69,7 @@ public class LevelTests : Play
 		Assert.Equal(10 / 3f - 2, shield.Shield_Power, 3);
 		spider.active = true;
 		Do("wait 0.04");
-		Assert.Equal(600, Hud.moneyValue);
+		Assert.Equal(500, Hud.moneyValue);
 		spider.DamageTaken(100);
 		Do("wait 0.6");
 		Assert.True(shield == null);

@@ -19,7 +19,7 @@ public class TowerTests : Play
 		Do("press Fire1", "wait 0.04");
 		var tower = GameObject.Find("CannonTower(Clone)");
 		Assert.Equal(new Vector3(-4, 0, 0).ToString(), tower.transform.position.ToString());
-		Assert.Equal(400, Hud.moneyValue);
+		Assert.Equal(300, Hud.moneyValue);
 		Assert.Equal(builder.Tred, builder.Placement_Shader.color);
 		Hud.moneyValue = 50;
 		Do("mouse 280 420", "press Fire1", "wait 0.04");
@@ -82,6 +82,9 @@ public class TowerTests : Play
 		var cannon = shoot.Cannons[0].transform;
 		var aim = last.transform.position + last.transform.forward * (last.curr_speed - 2) - cannon.position;
 		Assert.True((cannon.forward - aim.normalized).magnitude < 0.01f);
+		near.transform.position = last.transform.position = new Vector3(8, 0.5f, 8);
+		Do("wait 0.04");
+		Assert.Null(shoot.Targets);
 	}
 
 	[Fact]
@@ -114,7 +117,7 @@ public class TowerTests : Play
 		Assert.Equal(2, spider.curr_speed);
 		spider.active = true;
 		Do("wait 0.04");
-		Assert.Equal(600 + 5, Hud.moneyValue);
+		Assert.Equal(500 + 5, Hud.moneyValue);
 	}
 
 	[Fact]
@@ -151,7 +154,7 @@ public class TowerTests : Play
 		Do("wait 0.8");
 		Assert.True(slowed.curr_speed < 3);
 		Assert.True(shield == null);
-		Assert.Equal(600 - 250 + 5, Hud.moneyValue);
+		Assert.Equal(500 - 250 + 5, Hud.moneyValue);
 	}
 
 	[Fact]
