@@ -21,7 +21,7 @@ public class Sniper_Tower : MonoBehaviour
 
     void Start()
     {
-        EnemySpawner = GameObject.Find("Enemy_Spawner").GetComponent("InfiniteSpawner") as InfiniteSpawner;
+        EnemySpawner = GameObject.Find("Enemy_Spawner").GetComponent<InfiniteSpawner>();
 
         Line = GetComponent<LineRenderer>();
     }

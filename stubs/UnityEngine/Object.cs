@@ -133,7 +133,6 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)Add(typeof(T)); }
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 
 		// This object and all below it, parents first.
 		internal IEnumerable<GameObject> Tree()
@@ -183,7 +182,6 @@ namespace UnityEngine
 		public Transform transform { get { return owner.transform; } }
 		public string tag { get { return owner.tag; } }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public Component GetComponent(string type) { return owner.GetComponent(type); }
 	}
 
 	public class Behaviour : Component
