@@ -36,7 +36,7 @@ public class Sniper_Tower : MonoBehaviour
 
         if (Target != null)
         {
-            Line.enabled = (true);
+            Line.enabled = true;
             Line.SetPosition(0, cannon.transform.position + adjustment);
             Line.SetPosition(1, Target.transform.position + adjustment2);
             RaycastHit Hit;
@@ -62,7 +62,7 @@ public class Sniper_Tower : MonoBehaviour
         }
         else
         {
-            Line.enabled = (false);
+            Line.enabled = false;
             if(EnemySpawner.Spiders.Count > 0)
             {
                 // If targetnum is past the end of the list, the first spider is used instead.

@@ -51,7 +51,7 @@ public class TowerControls : MonoBehaviour {
 		Money.GetComponent<TextEditor> ().moneyValue += CurrentPrice / Sell_Multiplier;
 		Destroy (CurrentTower);
 		// Cleared so Update hides the upgrade UI instead of reading the destroyed tower.
-		CurrentTower = (null);
+		CurrentTower = null;
 	}
 	//If your trying to upgrade a tower it checks the upgrade price
 	//against your money before taking it and raising the tower level
