@@ -84,9 +84,9 @@ public class Aim_and_Shoot : MonoBehaviour
 		{
 			Vector3 distance_vector = spider.transform.position - this.transform.position;
 			distance = distance_vector.magnitude;
-				if (distance_vector.magnitude <= range) 
+				if (distance <= range) 
 				{
-				if(!spider.gameObject.GetComponent<Enemy>().Camo)
+				if(!spider.GetComponent<Enemy>().Camo)
 					Targets = spider;
 				}
 		}
@@ -97,9 +97,6 @@ public class Aim_and_Shoot : MonoBehaviour
 	{
 		foreach (GameObject cannon in Cannons)
 		{
-			// cannonpos is computed but the shot below spawns one unit ahead of the cannon
-			// instead.
-			Vector3 cannonpos = cannon.transform.position + cannon.transform.forward * 0.3f;
 			// Every child of the cannon's parent is scanned, so a non-bullet child needs Lifespan
 			// and Rigidbody or the lines below throw.
 			for (int i = 0; i < cannon.transform.parent.childCount; i++) 

@@ -148,7 +148,7 @@ public class InfiniteSpawner : MonoBehaviour
 				NextWave.NumberPerType.Add (Mathf.Floor(1 + enemyset.MinEnemies * ((1 + currentwave / 10) * DifficultyModifier / 2.0f * UnityEngine.Random.Range(0.5f,1.5f)) ));
 			
 				//Spawn delay from the max spawn delay and the current wave, scaled by the difficulty
-				NextWave.spawndelay = 0.5f + (maxSpawnDelay/1.0f + (currentwave / 10) )/ DifficultyModifier;
+				NextWave.spawndelay = 0.5f + (maxSpawnDelay + (currentwave / 10) )/ DifficultyModifier;
 			}
 
 		}

@@ -65,7 +65,7 @@ public class Tower_Builder : MonoBehaviour {
 		if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
 		{
 			
-			transform.position = hit.point + new Vector3(0, 0, 0);
+			transform.position = hit.point;
 			if (hit.collider.tag == "Floor") 
 			{
 				Placement_Shader.color = Tgreen;
